@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OffroadCarController : MonoBehaviour 
+{
+	public int Price;
+}
