@@ -70,7 +70,7 @@ public static class Example
 			// Made first, so that its vehicle exists when the others wake.
 			var gc = Add<GameplayController> ("GameplayController");
 			gc.AllGameplayVehicles = vehicles;
-			gc.FixedTimeStam = 0.02f;
+			gc.FixedTimeStam = 0.01f;
 			gc.VehicleCameraInitialHeight = 15;
 			gc.FinishPrefab = finish;
 			gc.NextButton = Go ("NextButton");

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class OffroadCameraController : MonoBehaviour 
+public class OffroadCameraController : MonoBehaviour
 {
 	public Transform Target;
 	public Transform Point1;

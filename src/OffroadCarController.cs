@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class OffroadCarController : MonoBehaviour 
+public class OffroadCarController : MonoBehaviour
 {
 	public int Price;
 }

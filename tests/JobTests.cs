@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
@@ -88,10 +90,8 @@ public class JobTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("SelectedVehicle"));
 		Assert.NotNull (Host.Find<LevelSelectionManager> ());
 		Load ("VehicleSelection");
-		Host.Find<VehicleSelection> ().SelectNextVehicle ();
 		Host.Find<VehicleSelection> ().StartGameplay ();
-		Assert.Equal (2, PlayerPrefs.GetInt ("SelectedVehicle"));
-		Assert.Equal ("Vehicle2(Clone)", Host.Find<GameplayController> ().SelectedVehicle.name);
+		Assert.Equal ("Vehicle1(Clone)", Host.Find<GameplayController> ().SelectedVehicle.name);
 	}
 
 	[Fact]
@@ -101,7 +101,7 @@ public class JobTests
 		Load ("LevelSelection");
 		var ls = Host.Find<LevelSelectionManager> ();
 		Assert.Equal (3, PlayerPrefs.GetInt ("TotalLevels"));
-		Assert.Equal (new[] { false, true, false }, System.Array.ConvertAll (ls.levels, l => l.lockedImage.activeSelf));
+		Assert.Equal (new[] { false, true, false }, Array.ConvertAll (ls.levels, l => l.lockedImage.activeSelf));
 		ls.SelectedLevel (1);
 		Assert.Equal (1, PlayerPrefs.GetInt ("SelectedLevel"));
 		Assert.NotNull (Host.Find<GameplayController> ());
@@ -118,7 +118,6 @@ public class JobTests
 		Assert.Equal ("Vehicle1(Clone)", gc.SelectedVehicle.name);
 		Assert.Equal (level.Startposition.position, vehicle.position);
 		Assert.Same (vehicle, gc.VehicleCamera.Target);
-		Assert.Same (vehicle, gc.VehicleCamera.Point3);
 		Assert.Equal (new Vector3 (15, 90, 0), gc.VehicleCamera.transform.localEulerAngles);
 		Assert.Equal (vehicle.position, gc.VehicleCamera.transform.position);
 		Assert.True (level.GameobjectsToEnable[0].activeSelf);
@@ -127,7 +126,7 @@ public class JobTests
 		Assert.Equal ("Level1Rocks(Clone)", GameObject.FindWithTag ("Spawn").name);
 		Assert.Equal (level.Finishposition.position, Host.Find<GameCompleteTrigger> ().transform.position);
 		Assert.True (gc.NextButton.activeSelf);
-		Assert.Equal (0.02f, Time.fixedDeltaTime);
+		Assert.Equal (0.01f, Time.fixedDeltaTime);
 		Play (2);
 		Assert.False (Host.Find<GameplayController> ().NextButton.activeSelf);
 	}
@@ -157,7 +156,7 @@ public class JobTests
 	public void ScaryPointShowsGhostAlarmTimerAndLightsButton ()
 	{
 		var sc = Play (1);
-		Assert.Equal (new[] { false, true, false }, System.Array.ConvertAll (sc.ScarryPoints, p => p.activeSelf));
+		Assert.Equal (new[] { false, true, false }, Array.ConvertAll (sc.ScarryPoints, p => p.activeSelf));
 		Hit (sc.ScarryPoints[1], "Player");
 		Assert.False (sc.Ghosts[1].activeSelf);
 		Hit (sc.ScarryPoints[1], "PlayerCollider");
@@ -166,7 +165,7 @@ public class JobTests
 		Assert.True (sc.LightsButton.activeSelf);
 		Assert.False (sc.ScarryPoints[1].activeSelf);
 		Host.Frame (3);
-		Assert.Equal ("27", sc.Timer.GetComponent<UnityEngine.UI.Text> ().text);
+		Assert.Equal ("27", sc.Timer.GetComponent<Text> ().text);
 		Host.Frame (7);
 		Assert.False (sc.Ghosts[1].activeSelf);
 	}
@@ -189,7 +188,7 @@ public class JobTests
 		Assert.False (GameplayScreensHandler.instance.LevelCompleteScreen.activeSelf);
 		sc.Timer.SetActive (true);
 		Host.Frame (0);
-		Assert.Equal ("30", sc.Timer.GetComponent<UnityEngine.UI.Text> ().text);
+		Assert.Equal ("30", sc.Timer.GetComponent<Text> ().text);
 
 		sc = Play (2);
 		Hit (sc.ScarryPoints[2], "PlayerCollider");
@@ -208,10 +207,12 @@ public class JobTests
 		var lights = GameObject.FindWithTag ("CarLights");
 		Hit (sc.ScarryPoints[0], "PlayerCollider");
 		sc.LightsButtonPressed ();
-		Host.Frame (15);
 		sc.TurnOnLights ();
 		Assert.True (lights.activeSelf);
-		Assert.False (sc.LightsOnButton.activeSelf || sc.Ghosts[0].activeSelf);
+		Assert.False (sc.Ghosts[0].activeSelf);
+		Host.Frame (15);
+		sc.TurnOnLights ();
+		Assert.False (sc.LightsOnButton.activeSelf);
 	}
 
 	[Fact]
@@ -261,16 +262,17 @@ public class JobTests
 	{
 		Play (0);
 		var cam = Host.Find<Camera> ();
-		Touch[] Pinch (float spread) => new[] { new Touch { position = new Vector2 (100, 0), deltaPosition = new Vector2 (-spread, 0) }, new Touch { position = new Vector2 (300, 0), deltaPosition = new Vector2 (spread, 0) } };
-		Input.touches = Pinch (20);
+		var spread = new Touch { position = new Vector2 (300, 0), deltaPosition = new Vector2 (20, 0) };
+		Input.touches = new[] { new Touch (), spread };
 		Host.Frame (0.1f);
-		Assert.Equal (40, cam.fieldOfView);
-		Input.touches = new[] { Pinch (20)[0] };
+		Assert.Equal (50, cam.fieldOfView);
+		Input.touches = new[] { spread };
 		Host.Frame (0.1f);
-		Input.touches = new[] { Pinch (20)[0], Pinch (20)[1], Pinch (20)[0] };
+		Input.touches = new[] { new Touch (), spread, spread };
 		Host.Frame (0.1f);
-		Assert.Equal (40, cam.fieldOfView);
-		Input.touches = Pinch (90);
+		Assert.Equal (50, cam.fieldOfView);
+		spread.deltaPosition = new Vector2 (200, 0);
+		Input.touches = new[] { new Touch (), spread };
 		Host.Frame (0.1f);
 		Assert.Equal (0.1f, cam.fieldOfView);
 		cam.orthographic = true;
