@@ -142,6 +142,8 @@ public static class Example
 		foreach (var level in ls.levels) Console.WriteLine (level.name + (level.lockedImage.activeSelf ? " locked" : " open"));
 	}
 
+	static string Shows (GameObject g) => g.activeSelf ? "shows" : "hidden";
+
 	static void Trigger (GameObject zone, GameObject body) => zone.SendMessage ("OnTriggerEnter", body.GetComponent<Collider> ());
 
 	public static void Main ()
@@ -179,7 +181,7 @@ public static class Example
 		var gc = Host.Find<GameplayController> ();
 		var vehicle = gc.SelectedVehicle;
 		var camera = gc.VehicleCamera.transform;
-		Console.WriteLine (vehicle.name + " at " + vehicle.transform.position + "; camera at " + camera.position + " facing " + camera.localEulerAngles + "; Next " + (gc.NextButton.activeSelf ? "shows" : "hidden"));
+		Console.WriteLine (vehicle.name + " at " + vehicle.transform.position + "; camera at " + camera.position + " facing " + camera.localEulerAngles + "; Next " + Shows (gc.NextButton));
 		var marker = Host.Find<MidPoint> ();
 		Console.WriteLine ("Map marker at " + marker.transform.position + (marker.Image.enabled ? " shows" : " hidden") + "; sign faces " + Host.Find<SpritelookAt> ().transform.localEulerAngles);
 		Console.WriteLine ("Sound toggle shows " + (Host.Find<AdvancedToggle> ().Enabled.activeSelf ? "Enabled" : "Disabled") + "; brake held " + Host.Find<ButtonHandler> ().isDown);
@@ -191,26 +193,26 @@ public static class Example
 
 		var zone = Host.Find<ObjectsEnabler> ();
 		Trigger (zone.gameObject, vehicle);
-		Console.WriteLine ("Drove into the zone: " + zone.GameObjectstoEnable[0].name + (zone.GameObjectstoEnable[0].activeSelf ? " shows" : " hidden"));
+		Console.WriteLine ("Drove into the zone: " + zone.GameObjectstoEnable[0].name + " " + Shows (zone.GameObjectstoEnable[0]));
 
 		var sc = ScarryController.instance;
 		vehicle.transform.position = new Vector3 (0, 0, 250);
 		Trigger (sc.ScarryPoints[0], GameObject.FindWithTag ("PlayerCollider"));
 		Host.Frame (5);
-		Console.WriteLine ("Scary point: ghost " + (sc.Ghosts[0].activeSelf ? "shows" : "hidden") + ", alarm " + (sc.carAlarm.isPlaying ? "sounds" : "silent") + ", timer " + sc.Timer.GetComponent<Text> ().text + ", lights button " + (sc.LightsButton.activeSelf ? "shows" : "hidden"));
+		Console.WriteLine ("Scary point: ghost " + Shows (sc.Ghosts[0]) + ", alarm " + (sc.carAlarm.isPlaying ? "sounds" : "silent") + ", timer " + sc.Timer.GetComponent<Text> ().text + ", lights button " + Shows (sc.LightsButton));
 		sc.LightsButtonPressed ();
-		Console.WriteLine ("Lights off: lights " + (GameObject.FindWithTag ("CarLights") ? "on" : "off") + ", timer " + (sc.Timer.activeSelf ? "shows" : "hidden") + ", skeleton falls " + sc.SkeletonAnim.GetBool ("Fall"));
+		Console.WriteLine ("Lights off: lights " + (GameObject.FindWithTag ("CarLights") ? "on" : "off") + ", timer " + Shows (sc.Timer) + ", skeleton falls " + sc.SkeletonAnim.GetBool ("Fall"));
 		Host.Frame (5);
-		Console.WriteLine ("10 s after the ghost came: ghost " + (sc.Ghosts[0].activeSelf ? "shows" : "hidden"));
+		Console.WriteLine ("10 s after the ghost came: ghost " + Shows (sc.Ghosts[0]));
 		Host.Frame (10);
-		Console.WriteLine ("15 s after lights off: lights-on button " + (sc.LightsOnButton.activeSelf ? "shows" : "hidden"));
+		Console.WriteLine ("15 s after lights off: lights-on button " + Shows (sc.LightsOnButton));
 		sc.TurnOnLights ();
-		Console.WriteLine ("Lights on: lights " + (GameObject.FindWithTag ("CarLights") ? "on" : "off") + ", lights-on button " + (sc.LightsOnButton.activeSelf ? "shows" : "hidden"));
+		Console.WriteLine ("Lights on: lights " + (GameObject.FindWithTag ("CarLights") ? "on" : "off") + ", lights-on button " + Shows (sc.LightsOnButton));
 
 		vehicle.transform.position = new Vector3 (0, 0, 500);
 		Trigger (Host.Find<GameCompleteTrigger> ().gameObject, vehicle);
 		Host.Frame (4);
-		Console.WriteLine ("Finish, 4 s later: level complete " + (GameplayScreensHandler.instance.LevelCompleteScreen.activeSelf ? "shows" : "hidden") + "; camera at " + camera.position + "; map marker " + (marker.Image.enabled ? "shows" : "hidden"));
+		Console.WriteLine ("Finish, 4 s later: level complete " + Shows (GameplayScreensHandler.instance.LevelCompleteScreen) + "; camera at " + camera.position + "; map marker " + (marker.Image.enabled ? "shows" : "hidden"));
 
 		Console.WriteLine ("-- Back to the levels; music plays on: " + (bool)Music.instance);
 		Application.LoadLevel ("LevelSelection");

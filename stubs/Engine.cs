@@ -39,8 +39,9 @@ namespace UnityEngine
 		public static void Destroy (Object o)
 		{
 			o.destroyed = true;
-			if (o is GameObject g) g.components.ForEach (c => c.destroyed = true);
-			GameObject.scene.Remove (o as GameObject);
+			if (o is not GameObject g) return;
+			g.components.ForEach (c => c.destroyed = true);
+			GameObject.scene.Remove (g);
 		}
 
 		public static void DontDestroyOnLoad (Object o) => ((GameObject)o).kept = true;
