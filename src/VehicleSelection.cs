@@ -23,19 +23,19 @@ public class VehicleSelection : MonoBehaviour
 		Time.fixedDeltaTime = FixedTimeStam;
 
 		// A missing key reads 0, so the starting coins are granted only on the first run.
-		int test = PlayerPrefs.GetInt ("TotalCoinsFirstTime");
-		if(test == 0)
+		int totalCoinsFirstTime = PlayerPrefs.GetInt ("TotalCoinsFirstTime");
+		if(totalCoinsFirstTime == 0)
 		{
 			PlayerPrefs.SetInt ("TotalCoinsFirstTime", 1); 
 		}
 
-		if(test == 0)
+		if(totalCoinsFirstTime == 0)
 		{
 			PlayerPrefs.SetInt ("TotalCoins", DefaultTotalCoins); 
 		}
 
 		int totalCoins = PlayerPrefs.GetInt ("TotalCoins");
-		TotalCoins.text = (totalCoins).ToString (); 
+		TotalCoins.text = totalCoins.ToString (); 
 		SpawnSelectedIndexVehicle (); 
 		Debug.LogError ("Start main = " + PlayerPrefs.GetInt ("SelectedVehicle")); 
 	}
@@ -62,12 +62,12 @@ public class VehicleSelection : MonoBehaviour
 	/// </summary>
 	public void UnlockSelectedVehicle ()
 	{
-		int TCoins = SelectedVehicle.GetComponent <OffroadCarController> ().Price;
-		int TotalCoinss = PlayerPrefs.GetInt ("TotalCoins") -TCoins ;
-		PlayerPrefs.SetInt ("TotalCoins",TotalCoinss);
+		int price = SelectedVehicle.GetComponent <OffroadCarController> ().Price;
+		int totalCoins = PlayerPrefs.GetInt ("TotalCoins") -price ;
+		PlayerPrefs.SetInt ("TotalCoins",totalCoins);
 		// A value of 1 marks the vehicle as owned. A missing key or 0 means locked.
 		PlayerPrefs.SetInt ("Vehicle"+SelectedVehicleIndex,1);
-		TotalCoins.text = (TotalCoinss).ToString ();
+		TotalCoins.text = totalCoins.ToString ();
 		Unlocked (true);
 	}
 	public void TryUnlockSelectedVehicle ()
@@ -133,7 +133,7 @@ public class VehicleSelection : MonoBehaviour
 			Unlocked (false); 
 			int price = SelectedVehicle.GetComponent <OffroadCarController> ().Price;
 
-			CurrentVehicleCoins.text = (price).ToString (); 
+			CurrentVehicleCoins.text = price.ToString (); 
 		}
 		else
 		{
