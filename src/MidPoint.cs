@@ -18,8 +18,7 @@ public class MidPoint : MonoBehaviour {
 	/// </summary>
 	public Vector3 LerpByDistance(Vector3 A, Vector3 B, float x)
 	{
-		Vector3 P = x * Vector3.Normalize(B - A) + A;
-		return P;
+		return x * Vector3.Normalize(B - A) + A;
 	}
 	// Update is called once per frame
 	void Update ()
@@ -27,10 +26,10 @@ public class MidPoint : MonoBehaviour {
 		if(MapPoint && Player)
 		{
 		transform.position = LerpByDistance(Player.transform.position,MapPoint.transform.position,Distance);
-			float pf = Vector3.Distance (Player.transform.position, MapPoint.transform.position);
+			float distanceToMapPoint = Vector3.Distance (Player.transform.position, MapPoint.transform.position);
 			// Within Distance the real map point icon shows. Beyond it, this marker stands in at
 			// Distance along the line.
-			if(pf < Distance)
+			if(distanceToMapPoint < Distance)
 			{
 				Image.enabled =false;
 				MapPointImage.enabled = true; 
