@@ -28,7 +28,7 @@ public class GameplayController : MonoBehaviour
 		SelectedLevel = PlayerPrefs.GetInt ("SelectedLevel");
 			
 		// Spawned in Awake so the vehicle exists before Start reads its camera settings.
-		SelectedVehicle = (GameObject)Instantiate (AllGameplayVehicles [SelectedVehicleIndex]);
+		SelectedVehicle = Instantiate (AllGameplayVehicles [SelectedVehicleIndex]);
 		Debug.LogError (SelectedVehicle.name);
 	}
 	public GameObject NextButton;
@@ -93,7 +93,7 @@ public class GameplayController : MonoBehaviour
 		// Runs after the start rotation and pitch are applied.
 		VehicleCamera.ResetInitialRotation ();
 		// A new finish marker is spawned each load at the level's finish transform.
-		GameObject fin = (GameObject)Instantiate (FinishPrefab);
+		GameObject fin = Instantiate (FinishPrefab);
 		fin.transform.position = lvl.Finishposition.position;
 		fin.transform.rotation = lvl.Finishposition.rotation;
 	}

@@ -114,7 +114,7 @@ public class VehicleSelection : MonoBehaviour
 	void SpawnSelectedIndexVehicle ()
 	{
 		Debug.Log ("Next SS");
-		SelectedVehicle = (GameObject)Instantiate (AllGameplayVehicles[SelectedVehicleIndex]);
+		SelectedVehicle = Instantiate (AllGameplayVehicles[SelectedVehicleIndex]);
 		SelectedVehicle.transform.position = SpawnTransform.position;
 		SelectedVehicle.transform.rotation = SpawnTransform.rotation;
 		TestLocked ();  

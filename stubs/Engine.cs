@@ -19,9 +19,8 @@ namespace UnityEngine
 			: t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Concat (Fields (t.BaseType));
 
 		// The copy is live; fields that point at the original or its components point at the copy's.
-		public static Object Instantiate (Object original)
+		public static GameObject Instantiate (GameObject from)
 		{
-			var from = (GameObject)original;
 			var copy = new GameObject (from.name + "(Clone)") { tag = from.tag };
 			copy.activeSelf = from.activeSelf;
 			copy.components = from.components.Select (c => c.Clone ()).ToList ();
